@@ -33,7 +33,7 @@ public class MapLevel : MonoBehaviour
     [Space]
     [SerializeField] private TextMeshProUGUI levelNumberText;
     [Space]
-    [SerializeField] private Temp.LocalizationModule localizationModule;
+    [SerializeField] private LocalizationModule localizationModule;
     [Space]
     [SerializeField] private BoxCollider2D collider2D;
 
@@ -54,7 +54,7 @@ public class MapLevel : MonoBehaviour
     public GameObject LevelImageObject { get => levelImageObject; set => levelImageObject = value; }
     public TextMeshProUGUI LevelNameText { get => levelNameText; set => levelNameText = value; }
     public TextMeshProUGUI LevelNumberText { get => levelNumberText; set => levelNumberText = value; }
-    public Temp.LocalizationModule mLocalizationModule { get => localizationModule; set => localizationModule = value; }
+    public LocalizationModule mLocalizationModule { get => localizationModule; set => localizationModule = value; }
     public BoxCollider2D Collider2D { get => collider2D; set => collider2D = value; }
     #endregion
 

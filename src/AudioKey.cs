@@ -1,0 +1,6 @@
+public enum AudioKey
+{
+    Click,
+    Hit,
+    ColorComplete
+}

@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the example's game with its own persistentDataPath, as the start command does.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
+    protected static readonly PointerEventData Pointer = new PointerEventData(null);
+
+    protected static PlayerController Players => PlayerController.Instance;
+    protected static Options Options => Options.Instance;
+    protected string PlayersFile => Path.Combine(DataPath, "Players");
+
+    protected void Start() => ExampleGame.Start(DataPath);
+
+    /// <summary>Starts and creates a player through the create window that opens on a first run.</summary>
+    protected void StartWithPlayer(params string[] names)
+    {
+        Start();
+        foreach (string name in names)
+        {
+            if (!Players.CreatePlayerWindow.activeSelf)
+                SceneParts.Click(Players.PlayerCreateButton);
+            EngineHost.Frame();
+            Players.PlayerNameInputField.text = name;
+            SceneParts.Click(Players.PlayerCreateWindowButton);
+        }
+    }
+
+    public void Dispose()
+    {
+        EngineHost.Reset();
+        if (Directory.Exists(DataPath))
+            Directory.Delete(DataPath, true);
+    }
+}
