@@ -27,7 +27,10 @@ public abstract class GameTest : IDisposable
         foreach (string name in names)
         {
             if (!Players.CreatePlayerWindow.activeSelf)
+            {
+                SceneParts.Click(TitleScene.PlayersButton);
                 SceneParts.Click(Players.PlayerCreateButton);
+            }
             EngineHost.Frame();
             Players.PlayerNameInputField.text = name;
             SceneParts.Click(Players.PlayerCreateWindowButton);

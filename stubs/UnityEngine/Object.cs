@@ -156,6 +156,8 @@ namespace UnityEngine
         public Vector3 localScale { get; set; } = Vector3.one;
         public Quaternion rotation { get; set; } = Quaternion.identity;
         public Transform parent { get => parentTransform; set => SetParent(value); }
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
 
         /// <summary>The parent's position plus the local one; rotation and scale do not move children.</summary>
         public Vector3 position
