@@ -23,6 +23,8 @@ public static class ExampleGame
         Registry.CurrentUser.CreateSubKey("Control Panel\\Desktop").Close();
         SceneManager.Register("Loader", LoaderScene.Build);
         SceneManager.Register(Scenes.Title, TitleScene.Build);
+        SceneManager.Register(Scenes.Map, MapScene.Build);
+        SceneManager.Register(Scenes.Gameplay, GameplayScene.Build);
         SceneManager.LoadScene("Loader");
         RunUntil(() => SceneManager.GetActiveScene().name == Scenes.Title);
         EngineHost.Frames(5);
