@@ -12,6 +12,9 @@ public static class MapScene
     public static Button BackButton { get; private set; }
     public static Button OptionsButton { get; private set; }
     public static Button CloseButton { get; private set; }
+    public static PrecastObject Precast { get; private set; }
+    public static List<GameObject> NewPartWindows { get; private set; }
+    public static Button AssembleButton { get; private set; }
 
     public static void Build()
     {
@@ -51,6 +54,63 @@ public static class MapScene
         OptionsButton = Button("OptionsButton", map, controller.EnableOptions);
 
         map.Add<DialogsController>().With("mapEvents", new List<MapEvent> { OpenWorldEvent(controller, 1, 9), OpenWorldEvent(controller, 2, 10) });
+        BuildPrecast(map, new[] { BackButton.gameObject, OptionsButton.gameObject, continueButton.gameObject });
+    }
+
+    /// <summary>
+    /// A broken object of eight parts, one reached at each of world 1's first eight levels, with a
+    /// new-part window for each.
+    /// </summary>
+    private static void BuildPrecast(GameObject map, GameObject[] guiButtons)
+    {
+        GameObject holder = Object("PrecastObject", map);
+        holder.Add<RectTransform>().localPosition = new Vector3(400, 300);
+        Precast = holder.Add<PrecastObject>();
+        Animator pulse = holder.Add<Animator>();
+        pulse.enabled = false;
+        Animator next = Object("NextButton", map, false).Add<Animator>();
+        GameObject assembleWindow = Object("AssembleWindow", map, false);
+        Button("OpenButton", holder, () => Precast.EnableAssembleWindow(true));
+        AssembleButton = Button("AssembleButton", assembleWindow, Precast.Check);
+        Button("CloseButton", assembleWindow, () => Precast.EnableAssembleWindow(false));
+        List<Image> broken = new List<Image> { Object("Broken", holder).Add<Image>() };
+        List<Image> repaired = new List<Image> { Object("Repaired", holder, false).Add<Image>() };
+        UnityEngine.Events.UnityEvent Repair()
+        {
+            UnityEngine.Events.UnityEvent repair = new UnityEngine.Events.UnityEvent();
+            repair.AddListener(() => broken.ForEach(image => image.gameObject.SetActive(false)));
+            repair.AddListener(() => repaired.ForEach(image => image.gameObject.SetActive(true)));
+            return repair;
+        }
+
+        PrecastObjectArray array = map.Add<PrecastObjectArray>();
+        List<PrecastObjectPart> parts = new List<PrecastObjectPart>();
+        NewPartWindows = new List<GameObject>();
+        for (int id = 1; id <= 8; id++)
+        {
+            GameObject part = Object("Part" + id, holder);
+            SpriteRenderer drag = Object("Drag", part).Add<SpriteRenderer>();
+            drag.enabled = false;
+            parts.Add(part.Add<PrecastObjectPart>().With("id", id).With("worldIdToAvailable", 1).With("levelIdToAvailable", id)
+                .With("precastObject", Precast).With("spriteRenderers", new List<SpriteRenderer> { drag })
+                .With("masks", new List<SpriteRenderer> { Object("Mask", part).Add<SpriteRenderer>() })
+                .With("startPosition", new Vector3(-300 + 60 * id, -200)).With("finishPosition", new Vector3(20 * id, 50))
+                .With("last", Sprite("Part " + id + " fixed")).With("main", part.Add<Image>()));
+            GameObject window = Object("NewPartWindow" + id, map, false);
+            Button("CloseButton", window, () =>
+            {
+                window.SetActive(false);
+                array.SetActivePrecastButton(true);
+            });
+            NewPartWindows.Add(window);
+        }
+        Precast.With("id", 1).With("animator", pulse).With("nextButtonAnimator", next).With("assembleWindowObject", assembleWindow)
+            .With("precastObjectParts", parts).With("precastObjectPartsFixedCountText", Label("FixedCount", holder))
+            .With("listBrokenObjects", broken).With("listRepairedObjects", repaired)
+            .With("assemblingEvent", Repair()).With("assembledEvent", Repair());
+        array.With("precastArrayObjects", new[] { Precast })
+            .With("precastObjectsWindows", new[] { new PrecastObjects { ListObjects = NewPartWindows.ToArray() } })
+            .With("guiButtons", guiButtons);
     }
 
     /// <summary>The last level of a world, once it has stars, opens the next world.</summary>

@@ -39,6 +39,7 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        Assert.DoesNotContain(EngineHost.Shown, line => line.StartsWith("Exception"));
         EngineHost.Reset();
         if (Directory.Exists(DataPath))
             Directory.Delete(DataPath, true);
