@@ -87,8 +87,8 @@ namespace UnityEngine
             Time = 0;
         }
 
-        private static List<MonoBehaviour> Running() => GameObject.all.Where(o => o.activeInHierarchy)
-            .SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled && b.awoken).ToList();
+        private static List<MonoBehaviour> Running() =>
+            GameObject.all.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.awoken && Runs(b)).ToList();
 
         private static bool Runs(MonoBehaviour behaviour) => !behaviour.destroyed && behaviour.enabled && behaviour.gameObject.activeInHierarchy;
 
