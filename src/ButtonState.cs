@@ -143,11 +143,12 @@ public class ButtonState : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     }
 
     /// <summary>
-    /// Each enable starts from the normal sprite with hover cleared. OnPressed keeps its value.
+    /// Each enable starts from the normal sprite, or the disabled one while disabled, with hover
+    /// cleared. OnPressed keeps its value.
     /// </summary>
     private void OnEnable()
     {
-        ButtonImage.sprite = Normal;
+        ButtonImage.sprite = OnDisabled ? Disable : Normal;
         OnHover = false;
     }
     public void OnPointerDown(PointerEventData eventData)

@@ -37,7 +37,7 @@ public class Mosaic : MonoBehaviour
         // Starts at a random angle in [0, 360).
         targetRotation = Random.Range(0f, 360f);
         transform.rotation = Quaternion.Euler(0f, 0f, targetRotation);
-        currentRotation = transform.rotation.z;
+        currentRotation = targetRotation;
         savedRotation = targetRotation;
     }
 

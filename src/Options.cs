@@ -405,8 +405,8 @@ public class Options : MonoBehaviour
                 case Difficulty.None:
                 default:
                     {
-                        this.CasualModeToggle.isOn = false;
-                        this.AdvancedModeToggle.isOn = false;
+                        this.CasualModeToggle.SetIsOnWithoutNotify(false);
+                        this.AdvancedModeToggle.SetIsOnWithoutNotify(false);
                         this.DifficultyMode = Difficulty.None;
                         break;
                     }
@@ -459,9 +459,8 @@ public class Options : MonoBehaviour
     {
         this.MusicSlider.value = PlayerController.Instance.CurrentPlayerData.MusicVolume * 10;
         this.SoundSlider.value = PlayerController.Instance.CurrentPlayerData.SoundVolume * 10;
-        // The toggle is forced on, but EnableFullScreen below uses the stored value. Setting the
-        // toggle may fire FullScreenValueChange, which also sets full screen.
-        this.FullScreenToggle.isOn = true;
+        // Setting the toggle may fire FullScreenValueChange, which also sets the screen mode.
+        this.FullScreenToggle.isOn = PlayerController.Instance.CurrentPlayerData.IsFullscreen;
         this.GameCursorToggle.isOn = PlayerController.Instance.CurrentPlayerData.IsCustomCursor;
         this.MusicVolume = PlayerController.Instance.CurrentPlayerData.MusicVolume;
         this.SoundVolume = PlayerController.Instance.CurrentPlayerData.SoundVolume;
@@ -486,8 +485,8 @@ public class Options : MonoBehaviour
             case Difficulty.None:
             default:
                 {
-                    this.CasualModeToggle.isOn = false;
-                    this.AdvancedModeToggle.isOn = false;
+                    this.CasualModeToggle.SetIsOnWithoutNotify(false);
+                    this.AdvancedModeToggle.SetIsOnWithoutNotify(false);
                     this.DifficultyMode = Difficulty.None;
                     break;
                 }

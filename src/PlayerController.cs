@@ -747,6 +747,9 @@ public class PlayerController : MonoBehaviour
     }
     public void SetOpenWorld(int value)
     {
+        if (CurrentPlayerData.openWorld == null)
+            CurrentPlayerData.openWorld = new List<int>();
+
         if (!CurrentPlayerData.openWorld.Contains(value))
         {
             CurrentPlayerData.openWorld.Add(value);
@@ -754,8 +757,7 @@ public class PlayerController : MonoBehaviour
         }
     }
     /// <summary>
-    /// openWorld can be null in older saved data, so it is checked before use, which SetOpenWorld
-    /// does not do.
+    /// openWorld can be null in older saved data, so it is checked before use, as in SetOpenWorld.
     /// </summary>
     public bool GetOpenWorld(int value)
     {

@@ -250,12 +250,12 @@ public class PrecastObjectPart : MonoBehaviour
     }
 
     /// <summary>
-    /// World and level are compared separately, so both must reach the required values. Last open
-    /// (2, 1) against required (1, 3) is inactive.
+    /// A later world counts as past every level of the required one, so last open (2, 1) against
+    /// required (1, 3) is active; in the required world the level must reach the required one.
     /// </summary>
     public bool IsActive(int lastOpenWorldId, int lastOpenLevelId)
     {
-        return !(lastOpenWorldId < WorldIdToAvailable || lastOpenLevelId < LevelIdToAvailable);
+        return lastOpenWorldId > WorldIdToAvailable || (lastOpenWorldId == WorldIdToAvailable && lastOpenLevelId >= LevelIdToAvailable);
     }
 
     private void Update()

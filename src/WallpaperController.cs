@@ -190,7 +190,7 @@ public class WallpaperController : MonoBehaviour
     public void Set(int index, Style style)
     {
 
-        string currentDir = Application.dataPath + "/Resources/Backgrounds/";
+        string currentDir = Application.streamingAssetsPath + "/Backgrounds/";
         string setWallpaperDirectory = currentDir + this.Backgrounds[index].name + ".jpg";
 
         //Sets Wallpaper to be Stretched
@@ -213,6 +213,7 @@ public class WallpaperController : MonoBehaviour
             key.SetValue(@"WallpaperStyle", 1.ToString());
             key.SetValue(@"TileWallpaper", 1.ToString());
         }
+        key.Close();
 
         //Sets the wallpaper to the Background Image
         try

@@ -135,6 +135,18 @@ public class MapTests : GameTest
     }
 
     [Fact]
+    public void AnOpenWorldIsRecordedForAProfileSavedWithNoList()
+    {
+        StartWithPlayer("Anna");
+        File.WriteAllText(PlayersFile, File.ReadAllText(PlayersFile).Replace("\"openWorld\":[]", "\"openWorld\":null"));
+        Players.LoadData();
+        Assert.Null(Players.CurrentPlayerData.openWorld);
+        Players.SetOpenWorld(2);
+        Players.LoadData();
+        Assert.True(Players.GetOpenWorld(2));
+    }
+
+    [Fact]
     public void ProgressRecordsAreSaved()
     {
         StartWithPlayer("Anna");

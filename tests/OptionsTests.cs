@@ -73,6 +73,23 @@ public class OptionsTests : GameTest
     }
 
     [Fact]
+    public void SelectingAPlayerShowsItsStoredScreenModeAndDifficulty()
+    {
+        StartWithPlayer("Anna", "Ben");
+        Options.CasualModeToggle.isOn = true;
+        Players.SelectPlayer("Anna");
+        Screen.fullScreen = false;
+        EngineHost.Frame();
+        Players.SelectPlayer("Ben");
+        Assert.True(Options.FullScreenToggle.isOn && Options.CasualModeToggle.isOn);
+
+        Players.SelectPlayer("Anna");
+        Assert.False(Screen.fullScreen || Options.FullScreenToggle.isOn);
+        Assert.False(Options.CasualModeToggle.isOn || Options.AdvancedModeToggle.isOn);
+        Assert.Equal(Difficulty.None, Players.CurrentPlayerData.DifficultyMode);
+    }
+
+    [Fact]
     public void LabelsAndTextsComeFromTheLanguageStrings()
     {
         Start();

@@ -48,6 +48,15 @@ public class PrecastTests : GameTest
     }
 
     [Fact]
+    public void PartsOfAnEarlierWorldStayShownOnceTheNextWorldOpens()
+    {
+        StartOnMap(8);
+        Players.SetWorldState(2, true);
+        MapController.Instance.ReloadScene();
+        Assert.All(MapScene.Precast.PrecastObjectParts, part => Assert.True(part.gameObject.activeSelf));
+    }
+
+    [Fact]
     public void APartDroppedNearItsFinishSnapsAndOneDroppedFarGoesBack()
     {
         StartOnMap(2);

@@ -48,7 +48,7 @@ public class TitleExtrasTests : GameTest
         }
         StringBuilder wallpaper = new StringBuilder(4096);
         SystemParametersInfo(0x73, wallpaper.Capacity, wallpaper, 0);
-        Assert.Equal(Application.dataPath + "/Resources/Backgrounds/Night Lake.jpg", wallpaper.ToString());
+        Assert.Equal(Application.streamingAssetsPath + "/Backgrounds/Night Lake.jpg", wallpaper.ToString());
         Assert.True(File.Exists(wallpaper.ToString()));
     }
 

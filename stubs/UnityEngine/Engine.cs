@@ -38,6 +38,8 @@ namespace UnityEngine
 
         /// <summary>The folder beside the built game, which holds Resources.</summary>
         public static string dataPath => Path.GetDirectoryName(new Uri(typeof(Application).Assembly.CodeBase).LocalPath);
+        /// <summary>The files a build keeps as they are: dataPath/StreamingAssets.</summary>
+        public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
         public static string productName => "Program";
 
         /// <summary>A folder under the user's home unless the host sets another.</summary>

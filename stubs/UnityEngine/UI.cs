@@ -119,6 +119,8 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(value);
             }
         }
+
+        public void SetIsOnWithoutNotify(bool value) => on = value;
     }
 
     public class InputField : Selectable
