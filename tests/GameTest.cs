@@ -37,6 +37,13 @@ public abstract class GameTest : IDisposable
         }
     }
 
+    /// <summary>Gives one star to the first levels in order, world after world.</summary>
+    protected static void StarLevels(int count)
+    {
+        for (int i = 0; i < count; i++)
+            Players.SetLevelState(i / 10 + 1, i % 10 + 1, true, true, 1);
+    }
+
     public void Dispose()
     {
         Assert.DoesNotContain(EngineHost.Shown, line => line.StartsWith("Exception"));

@@ -10,8 +10,7 @@ public class PrecastTests : GameTest
     private void StartOnMap(int starredLevels, params int[] fixedParts)
     {
         StartWithPlayer("Anna");
-        for (int level = 1; level <= starredLevels; level++)
-            Players.SetLevelState(1, level, true, true, 1);
+        StarLevels(starredLevels);
         foreach (int id in fixedParts)
         {
             Players.SetPrecastObjectPartState(id, true);

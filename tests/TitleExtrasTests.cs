@@ -13,12 +13,6 @@ public class TitleExtrasTests : GameTest
     [DllImport("user32.dll", CharSet = CharSet.Auto)]
     private static extern int SystemParametersInfo(int action, int param, StringBuilder value, int flags);
 
-    private void StarLevels(int count)
-    {
-        for (int i = 0; i < count; i++)
-            Players.SetLevelState(i / 10 + 1, i % 10 + 1, true, true, 1);
-    }
-
     [Fact]
     public void TheWallpaperGalleryUnlocksBackgroundsAndSetsTheDesktop()
     {
