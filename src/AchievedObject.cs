@@ -11,7 +11,7 @@ public class AchievedObject
     [SerializeField] private bool achieved;
     #endregion
 
-    #region Propertim
+    #region Properties
     public int Id
     {
         get

@@ -16,7 +16,7 @@ public class BackgroundController : MonoBehaviour
     [SerializeField] private List<Sprite> backgrounds;
     #endregion
 
-    #region Properyms
+    #region Properties
     public Image BackgroundImage
     {
         get

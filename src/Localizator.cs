@@ -66,7 +66,7 @@ public class Localizator
     #endregion
     #endregion
 
-    #region Propertium
+    #region Properties
     public static Dictionary<string, string> Text
     {
         get
@@ -79,7 +79,7 @@ public class Localizator
         }
     }
     #endregion
-    #region SetupRegion
+    #region Fields
     private static Dictionary<string, string> text = new Dictionary<string, string>();
     #endregion
 

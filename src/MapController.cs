@@ -55,7 +55,7 @@ public class MapController : MonoBehaviour
 
     #endregion
 
-    #region Methkods
+    #region Methods
 
     #region Unity
 

@@ -15,7 +15,7 @@ public class PrecastObjects
 /// </summary>
 public class PrecastObjectArray : MonoBehaviour
 {
-    #region Fileds
+    #region Fields
 
     [SerializeField] private PrecastObject[] precastArrayObjects;
     [SerializeField] private PrecastObjects[] precastObjectsWindows;

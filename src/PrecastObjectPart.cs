@@ -72,7 +72,7 @@ public class PrecastObjectPart : MonoBehaviour
 
 
 
-    #region Propertium
+    #region Properties
     public int Id
     {
         get
