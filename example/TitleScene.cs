@@ -131,6 +131,6 @@ public static class TitleScene
     private static LocalizationModule Module(string key, Button button, bool upperCase)
     {
         TMP_Text label = Label("Label", button.gameObject);
-        return new LocalizationModule { Key = key, LocalizableMeshText = (TextMeshProUGUI)label, ToLowe = upperCase };
+        return new LocalizationModule { Key = key, LocalizableMeshText = (TextMeshProUGUI)label, ToLower = upperCase };
     }
 }

@@ -25,7 +25,7 @@ public class DialogsController : MonoBehaviour
     {
         for (int i = 0; i < MapEvents.Count; i++)
         {
-            if (MapEvents[i].Intialize())
+            if (MapEvents[i].Initialize())
             {
                 break;
             }

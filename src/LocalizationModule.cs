@@ -34,7 +34,7 @@ public class LocalizationModule
             localizableMeshText = value;
         }
     }
-    public bool ToLowe
+    public bool ToLower
     {
         get
         {
@@ -52,7 +52,7 @@ public class LocalizationModule
         // A missing key comes back as the key itself, so the label shows the key.
         string temp = Localizator.GetText(Key);
         // Despite the name, a set flag turns the text upper case.
-        if (ToLowe)
+        if (ToLower)
         {
             temp = temp.ToUpper();
         }

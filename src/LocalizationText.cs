@@ -33,7 +33,7 @@ public class LocalizationText : MonoBehaviour
             localizableText = value;
         }
     }
-    public bool ToLowe
+    public bool ToLower
     {
         get
         {
@@ -54,7 +54,7 @@ public class LocalizationText : MonoBehaviour
     {
         string temp = Localizator.GetText(Key);
         // A set flag gives upper case, not lower case.
-        if (ToLowe)
+        if (ToLower)
         {
             temp = temp.ToUpper();
         }

@@ -247,7 +247,7 @@ public class MapEvent
     /// Returns true when the event fired; it does not mark the event as achieved, so that is left
     /// to the listeners.
     /// </summary>
-    public bool Intialize()
+    public bool Initialize()
     {
         LevelData level = PlayerController.Instance.GetLevelState(WorldToAchieved, LevelToAchieved);
 

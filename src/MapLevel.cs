@@ -54,7 +54,7 @@ public class MapLevel : MonoBehaviour
     public GameObject LevelImageObject { get => levelImageObject; set => levelImageObject = value; }
     public TextMeshProUGUI LevelNameText { get => levelNameText; set => levelNameText = value; }
     public TextMeshProUGUI LevelNumberText { get => levelNumberText; set => levelNumberText = value; }
-    public LocalizationModule mLocalizationModule { get => localizationModule; set => localizationModule = value; }
+    public LocalizationModule LocalizationModule { get => localizationModule; set => localizationModule = value; }
     public BoxCollider2D Collider2D { get => collider2D; set => collider2D = value; }
     #endregion
 
@@ -88,7 +88,7 @@ public class MapLevel : MonoBehaviour
         {
             var localizationKey = "world_" + WorldId.ToString() + "_level_" + Id.ToString();
 
-            mLocalizationModule.Key = localizationKey;
+            LocalizationModule.Key = localizationKey;
             LevelNameText.text = Localizator.GetText(localizationKey);
         }
 

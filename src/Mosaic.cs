@@ -26,10 +26,10 @@ public class Mosaic : MonoBehaviour
 
     void Start()
     {
-        InitializeMocaic();
+        InitializeMosaic();
     }
 
-    public void InitializeMocaic()
+    public void InitializeMosaic()
     {
         isActive = true;
         click = false;
@@ -101,12 +101,12 @@ public class Mosaic : MonoBehaviour
                 // 360 are caught below.
                 if (currentRotation > 0f-snapThreshold && currentRotation < 0f+snapThreshold)
                 { 
-                    FinishCircule();
+                    FinishCircle();
                 }
 
                 if (currentRotation > 350f)
                 {
-                    FinishCircule();
+                    FinishCircle();
                 }
             }
             else
@@ -122,12 +122,12 @@ public class Mosaic : MonoBehaviour
 
                 if (currentRotation > 0f - snapThreshold && currentRotation < 0f + snapThreshold)
                 {
-                    FinishCircule();
+                    FinishCircle();
                 }
 
                 if (currentRotation > 350f)
                 {
-                    FinishCircule();
+                    FinishCircle();
                 }
             }
         }
@@ -136,7 +136,7 @@ public class Mosaic : MonoBehaviour
     /// <summary>
     /// Reports one solved ring, snaps it to 0 and locks it from further input.
     /// </summary>
-    private void FinishCircule()
+    private void FinishCircle()
     {
         MosaicController.Instance.AddCircle();
         transform.rotation = Quaternion.Euler(0f, 0f, 0f);

@@ -78,7 +78,7 @@ public class MosaicController : MonoBehaviour
         foreach (var item in circule)
         {
             item.SetActive(true);
-            item.GetComponent<Mosaic>().InitializeMocaic();
+            item.GetComponent<Mosaic>().InitializeMosaic();
         }
         // The counter is reset each time a game starts, so progress does not carry over between
         // levels.

@@ -317,12 +317,12 @@ public class Options : MonoBehaviour
     }
 
     /// <summary>
-    /// Gets or sets the difficulty discription text.
+    /// Gets or sets the difficulty description text.
     /// </summary>
     /// <value>
     /// TextMeshProUGUI.
     /// </value>
-    public TextMeshProUGUI DifficultyDiscriptionText
+    public TextMeshProUGUI DifficultyDescriptionText
     {
         get => this.difficultyDiscriptionText;
         set => this.difficultyDiscriptionText = value;
@@ -544,7 +544,7 @@ public class Options : MonoBehaviour
         if (value)
         {
             this.DifficultyMode = Difficulty.Casual;
-            this.DifficultyDiscriptionText.text = Localizator.GetText("options_casual_discription_txt");
+            this.DifficultyDescriptionText.text = Localizator.GetText("options_casual_discription_txt");
             PlayerController.Instance.CurrentPlayerData.DifficultyMode = Difficulty.Casual;
             AudioController.PlaySound(AudioKey.Click);
             if (GameplayController.Instance != null)
@@ -566,7 +566,7 @@ public class Options : MonoBehaviour
         if (value)
         {
             this.DifficultyMode = Difficulty.Advenced;
-            this.DifficultyDiscriptionText.text = Localizator.GetText("options_advanced_discription_txt");
+            this.DifficultyDescriptionText.text = Localizator.GetText("options_advanced_discription_txt");
             PlayerController.Instance.CurrentPlayerData.DifficultyMode = Difficulty.Advenced;
             AudioController.PlaySound(AudioKey.Click);
             if (GameplayController.Instance != null)
@@ -661,11 +661,11 @@ public class Options : MonoBehaviour
             }
             else if (this.DifficultyMode == Difficulty.Casual)
             {
-                this.DifficultyDiscriptionText.text = Localizator.GetText("options_casual_discription_txt");
+                this.DifficultyDescriptionText.text = Localizator.GetText("options_casual_discription_txt");
             }
             else if (this.DifficultyMode == Difficulty.Advenced)
             {
-                this.DifficultyDiscriptionText.text = Localizator.GetText("options_advanced_discription_txt");
+                this.DifficultyDescriptionText.text = Localizator.GetText("options_advanced_discription_txt");
             }
         }
         this.DifficultyWindow.SetActive(value);

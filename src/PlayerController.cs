@@ -657,7 +657,7 @@ public class PlayerController : MonoBehaviour
 
     //Окно создания нового игрока
     #region create_player_window
-    private IEnumerator InstilizePlayerCreateDefaultName()
+    private IEnumerator InitializePlayerCreateDefaultName()
     {
         PlayerNameInputField.text = "";
         PlayerNameInputField.ActivateInputField();
@@ -671,7 +671,7 @@ public class PlayerController : MonoBehaviour
     {
         CreatePlayerWindow.SetActive(value);
 
-        StartCoroutine(InstilizePlayerCreateDefaultName());
+        StartCoroutine(InitializePlayerCreateDefaultName());
 
         // This check runs before the coroutine sets the default name, so it tests the text that
         // was in the field beforehand.

@@ -41,11 +41,11 @@ public class OptionsTests : GameTest
 
         Options.EnableDifficultyWindow(true);
         Assert.True(Options.CasualModeToggle.isOn);
-        Assert.Equal("Casual: the numbers show where to start.", Options.DifficultyDiscriptionText.text);
+        Assert.Equal("Casual: the numbers show where to start.", Options.DifficultyDescriptionText.text);
         Options.AdvancedModeToggle.isOn = true;
         Assert.False(Options.CasualModeToggle.isOn);
         Assert.Equal(Difficulty.Advenced, Players.CurrentPlayerData.DifficultyMode);
-        Assert.Equal("Advanced: no hints, only your eyes.", Options.DifficultyDiscriptionText.text);
+        Assert.Equal("Advanced: no hints, only your eyes.", Options.DifficultyDescriptionText.text);
         Options.CasualModeToggle.isOn = true;
         Assert.False(Options.AdvancedModeToggle.isOn);
 
