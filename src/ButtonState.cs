@@ -241,10 +241,10 @@ public class ButtonState : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     /// </summary>
     public IEnumerator Pulsate()
     {
-        bool temp = true;
+        bool growing = true;
         while (true)
         {
-            if (temp)
+            if (growing)
             {
                 if (gameObject.transform.localScale != new Vector3(1.1f, 1.1f, 1.1f))
                 {
@@ -254,7 +254,7 @@ public class ButtonState : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                 }
                 else
                 {
-                    temp = false;
+                    growing = false;
                 }
             }
             else
@@ -265,7 +265,7 @@ public class ButtonState : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                 }
                 else
                 {
-                    temp = true;
+                    growing = true;
                 }
             }
             yield return null;

@@ -50,16 +50,16 @@ public class LocalizationModule
     {
         
         // A missing key comes back as the key itself, so the label shows the key.
-        string temp = Localizator.GetText(Key);
+        string localizedText = Localizator.GetText(Key);
         // Despite the name, a set flag turns the text upper case.
         if (ToLower)
         {
-            temp = temp.ToUpper();
+            localizedText = localizedText.ToUpper();
         }
         // With no label assigned, the text is fetched but not shown.
         if (LocalizableMeshText != null)
         {
-            LocalizableMeshText.SetText(temp, true);
+            LocalizableMeshText.SetText(localizedText, true);
         }
     }
 }

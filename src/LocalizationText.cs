@@ -52,16 +52,16 @@ public class LocalizationText : MonoBehaviour
 
     public void LocalizeText()
     {
-        string temp = Localizator.GetText(Key);
+        string localizedText = Localizator.GetText(Key);
         // A set flag gives upper case, not lower case.
         if (ToLower)
         {
-            temp = temp.ToUpper();
+            localizedText = localizedText.ToUpper();
         }
         // Without a target Text, nothing is written.
         if (LocalizableText != null)
         {
-            LocalizableText.text = temp;
+            LocalizableText.text = localizedText;
         }
     }
 }

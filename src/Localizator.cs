@@ -14,7 +14,7 @@ public class Localizator
         // the new language.
         Text = new Dictionary<string, string>();
         XmlDocument xdoc = new XmlDocument();
-        XmlNodeList TableKeys;
+        XmlNodeList rows;
         try
         {
             // Reads the file from the project folder first. If that throws for any reason, it
@@ -29,18 +29,18 @@ public class Localizator
         }
 
 
-        TableKeys = xdoc.GetElementsByTagName("Row");
-        for (int i = 0; i < TableKeys.Count; i++)
+        rows = xdoc.GetElementsByTagName("Row");
+        for (int i = 0; i < rows.Count; i++)
         {
             // The key is the inner text of the row's first child's first child, and the value
             // comes from its last child. The first row with a given key wins, and empty keys are
             // skipped.
-            string key = TableKeys[i].FirstChild.FirstChild.InnerText;
+            string key = rows[i].FirstChild.FirstChild.InnerText;
             if (!Text.ContainsKey(key))
             {
                 if (key.Length >= 1)
                 {
-                    Text.Add(key, TableKeys[i].LastChild.FirstChild.InnerText);
+                    Text.Add(key, rows[i].LastChild.FirstChild.InnerText);
                 }
             }
         }

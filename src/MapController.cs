@@ -158,9 +158,9 @@ public class MapController : MonoBehaviour
     /// Sets the world first because every MapLevel.Initialize reads Game.LastChoosedWorld, then the
     /// page is chosen.
     /// </summary>
-    public void SetWorldId(int WorldId)
+    public void SetWorldId(int worldId)
     {
-        Game.LastChoosedWorld = WorldId;
+        Game.LastChoosedWorld = worldId;
 
         WorldNameText.text = Localizator.GetText("world_" + Game.LastChoosedWorld.ToString() + "_name");
 
@@ -169,7 +169,7 @@ public class MapController : MonoBehaviour
             Levels[i].Initialize();
         }
 
-        SetActualPageLastChoosedWorld(WorldId);
+        SetActualPageLastChoosedWorld(worldId);
     }
 
     /// <summary>

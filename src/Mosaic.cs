@@ -19,7 +19,7 @@ public class Mosaic : MonoBehaviour
     private float savedRotation;
     private bool click;
 
-    private float startPosition;
+    private float startAngle;
 
     [SerializeField] private List<Mosaic> mosaicList;
     private float angle;
@@ -50,7 +50,7 @@ public class Mosaic : MonoBehaviour
 
             // Rotation follows the angle change of the pointer around the world origin since the
             // press, added to the angle at the press.
-            currentRotation = targetRotation + (-1) * (startPosition - angle);
+            currentRotation = targetRotation + (-1) * (startAngle - angle);
 
             // Keeps the angle in [0, 360) after a single wrap; Atan2 differences stay within 360
             // so one step is enough.
@@ -71,8 +71,8 @@ public class Mosaic : MonoBehaviour
     {
         if (Input.GetMouseButton(0) && isActive)
         {
-            Vector3 startPositions = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            startPosition = (Mathf.Atan2(startPositions.y, startPositions.x) * Mathf.Rad2Deg);
+            Vector3 startPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            startAngle = (Mathf.Atan2(startPoint.y, startPoint.x) * Mathf.Rad2Deg);
 
             boardFirst.SetActive(true);
             if (boardSecond != null)
@@ -112,9 +112,9 @@ public class Mosaic : MonoBehaviour
             else
             {
                 // The ring can only be solved after all listed rings are solved.
-                foreach (var circule in mosaicList)
+                foreach (var ring in mosaicList)
                 {
-                    if (circule.isActive == true)
+                    if (ring.isActive == true)
                     {
                         return;
                     }

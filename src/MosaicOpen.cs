@@ -14,11 +14,11 @@ public class MosaicOpen : MonoBehaviour
     void Start()
     {
         var level = open;
-        int numb = PlayerController.Instance.GetMaxCompleteLevelInt();
+        int completedLevels = PlayerController.Instance.GetMaxCompleteLevelInt();
 
         var button = GetComponent<Button>();
 
-        if(numb >= open)
+        if(completedLevels >= open)
         {
             image.sprite = openImage;
             button.enabled = true;

@@ -1078,14 +1078,12 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public int GetCurrentBack()
     {
-        int reqldeltaRunBackkk = CurrentPlayerData.CurrentWorld;
-
-        int ovverallDeltar;
+        int halfOffset;
         if (CurrentPlayerData.CurrentLevel < Game.LevelsInWorldCount / 2)
-            ovverallDeltar = 0;
+            halfOffset = 0;
         else
-            ovverallDeltar = 1;
+            halfOffset = 1;
 
-        return reqldeltaRunBackkk + ovverallDeltar + (CurrentPlayerData.CurrentWorld - 1);
+        return CurrentPlayerData.CurrentWorld + halfOffset + (CurrentPlayerData.CurrentWorld - 1);
     }
 }

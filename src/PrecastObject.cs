@@ -147,14 +147,14 @@ public class PrecastObject : MonoBehaviour
     /// </summary>
     public bool CheckParts(int maxOpenWorldId, int maxOpenLevelId)
     {
-        int activeFalseCount = 0;
+        int activeCount = 0;
         int isFixedCount = 0;
 
         for (int i = 0; i < PrecastObjectParts.Count; i++)
         {
             if (PrecastObjectParts[i].IsActive(maxOpenWorldId, maxOpenLevelId))
             {
-                activeFalseCount++;
+                activeCount++;
             }
 
             if (PrecastObjectParts[i].IsFixed)
@@ -163,15 +163,15 @@ public class PrecastObject : MonoBehaviour
             }
         }
 
-        if (activeFalseCount == PrecastObjectParts.Count && isFixedCount != PrecastObjectParts.Count)
+        if (activeCount == PrecastObjectParts.Count && isFixedCount != PrecastObjectParts.Count)
         {
             return false;
         }
         else
         {
-            if (activeFalseCount == isFixedCount)
+            if (activeCount == isFixedCount)
             {
-                int countOpenAssembly = activeFalseCount;
+                int countOpenAssembly = activeCount;
                 int countAssembly = PrecastObjectParts.Count;
 
                 return true;
