@@ -259,9 +259,9 @@ public class ButtonState : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             }
             else
             {
-                if (gameObject.transform.localScale != new Vector3(1, 1, 1))
+                if (gameObject.transform.localScale != Vector3.one)
                 {
-                    gameObject.transform.localScale = Vector3.MoveTowards(gameObject.transform.localScale, new Vector3(1f, 1f, 1f), 0.01f);
+                    gameObject.transform.localScale = Vector3.MoveTowards(gameObject.transform.localScale, Vector3.one, 0.01f);
                 }
                 else
                 {

@@ -77,12 +77,6 @@ public class MapController : MonoBehaviour
         if (anyWorldChoosed)
             SetWorldId(Game.LastChoosedWorld);
 
-        if (PlayerController.Instance != null)
-        {
-            var closeOrOpenMapTutorial = PlayerController.Instance.GetTutorialStates(1).Achieved;
-        }
-
-
         DialogsController.Instance.Initialize();
     }
 

@@ -13,7 +13,6 @@ public class MosaicOpen : MonoBehaviour
 
     void Start()
     {
-        var level = open;
         int completedLevels = PlayerController.Instance.GetMaxCompleteLevelInt();
 
         var button = GetComponent<Button>();

@@ -1043,7 +1043,6 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public int GetMaxCompleteLevelInt()
     {
-        LevelData newLevelData = CurrentPlayerData.WorldsData[0].LevelsData[0];
         int result = 0;
 
         for (int i = 0; i < CurrentPlayerData.WorldsData.Count; i++)

@@ -137,7 +137,7 @@ public class PrecastObject : MonoBehaviour
         else
         {
             // Without a next-button animator the map is reloaded directly.
-            SceneManager.LoadScene("Map");
+            SceneManager.LoadScene(Scenes.Map);
         }
     }
 
@@ -171,9 +171,6 @@ public class PrecastObject : MonoBehaviour
         {
             if (activeCount == isFixedCount)
             {
-                int countOpenAssembly = activeCount;
-                int countAssembly = PrecastObjectParts.Count;
-
                 return true;
             }
             else

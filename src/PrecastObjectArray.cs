@@ -68,7 +68,7 @@ public class PrecastObjectArray : MonoBehaviour
                     {
                         if (!PlayerController.Instance.GetPrecastObjectPartState(precastObjectId).Achieved)
                         {
-                            PrecastObjectsWindows[i].ListObjects[j].gameObject.SetActive(true);
+                            PrecastObjectsWindows[i].ListObjects[j].SetActive(true);
                             SetActivePrecastButton(false);
                         }
 

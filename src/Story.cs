@@ -17,7 +17,6 @@ public class Story : MonoBehaviour
 
     public void Start()
     {
-        int temp = PlayerController.Instance.GetMaxCompleteLevelInt();
         btn = GetComponent<Button>();
         if (PlayerController.Instance.GetDialogsShowedStateWithId(open).Achieved)
         {
