@@ -62,7 +62,7 @@ public static class LoaderScene
         for (int i = 0; i < TexturesCount; i++)
         {
             int index = i;
-            Button texture = Button("Texture" + (i + 1), optionsWindow, () => options.SelectTexure(index));
+            Button texture = Button("Texture" + (i + 1), optionsWindow, () => options.SelectTexture(index));
             checkmarks.Add(Object("Checkmark", texture.gameObject, false));
         }
         StateButton("DifficultyButton", optionsWindow, () => options.EnableDifficultyWindow(true));

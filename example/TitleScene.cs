@@ -62,7 +62,7 @@ public static class TitleScene
             .With("lockBackgroundObject", Object("Lock", window)).With("setWallpaperButton", Button("SetButton", window, Wallpapers.SetWallpaper).gameObject)
             .With("backgrounds", new List<Sprite> { Sprite("Meadow"), Sprite("Night Lake") })
             .With("nextButton", StateButton("NextButton", window, Wallpapers.NextBack))
-            .With("previousButton", StateButton("PreviousButton", window, Wallpapers.PreviosBack))
+            .With("previousButton", StateButton("PreviousButton", window, Wallpapers.PreviousBack))
             .With("scriptText", Object("ScriptText", window).Add<InputField>());
     }
 
@@ -117,7 +117,7 @@ public static class TitleScene
         for (int level = 0; level < 5; level++)
         {
             int index = level;
-            MosaicLevelButtons.Add(Button("Level" + (level + 1), mosaicWindow, () => Mosaic.InitializedGame(index)));
+            MosaicLevelButtons.Add(Button("Level" + (level + 1), mosaicWindow, () => Mosaic.InitializeGame(index)));
         }
         MosaicExitButton = Button("ExitButton", mosaicWindow, Mosaic.Exit);
         MosaicExitButton.onClick.AddListener(() => mosaicWindow.SetActive(false));

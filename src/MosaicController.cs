@@ -65,14 +65,14 @@ public class MosaicController : MonoBehaviour
             return;
 
         info.SetActive(true);
-        CloseCircule(false);
+        CloseCircles(false);
 
     }
     /// <summary>
     /// level indexes background and selects one of five sprite lists, so it must be from 0 to 4.
     /// Each list needs at least as many entries as circule.
     /// </summary>
-    public void InitializedGame(int level)
+    public void InitializeGame(int level)
     {
         AudioController.PlaySound(AudioKey.Click);
         foreach (var item in circule)
@@ -155,7 +155,7 @@ public class MosaicController : MonoBehaviour
         PlayerController.Instance.SetMinigame(true);
     }
 
-    public void CloseCircule(bool value)
+    public void CloseCircles(bool value)
     {
         foreach (var item in circule)
         {

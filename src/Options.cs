@@ -386,7 +386,7 @@ public class Options : MonoBehaviour
             this.DifficultyMode = PlayerController.Instance.CurrentPlayerData.DifficultyMode;
             // Writes the index into the current player data and plays a click. The index must be a
             // valid position in CellTexturesCheckmarks.
-            this.SelectTexure(PlayerController.Instance.CurrentPlayerData.SelectedTextureIndex);
+            this.SelectTexture(PlayerController.Instance.CurrentPlayerData.SelectedTextureIndex);
             switch (this.DifficultyMode)
             {
                 case Difficulty.Casual:
@@ -424,7 +424,7 @@ public class Options : MonoBehaviour
             this.EnableGameCursor = true;
             // DifficultyMode is always None here, so only the default branch below runs.
             this.DifficultyMode = Difficulty.None;
-            this.SelectTexure(0);
+            this.SelectTexture(0);
             switch (this.DifficultyMode)
             {
                 case Difficulty.Casual:
@@ -467,7 +467,7 @@ public class Options : MonoBehaviour
         this.EnableFullScreen = PlayerController.Instance.CurrentPlayerData.IsFullscreen;
         this.EnableGameCursor = PlayerController.Instance.CurrentPlayerData.IsCustomCursor;
         this.DifficultyMode = PlayerController.Instance.CurrentPlayerData.DifficultyMode;
-        this.SelectTexure(PlayerController.Instance.CurrentPlayerData.SelectedTextureIndex);
+        this.SelectTexture(PlayerController.Instance.CurrentPlayerData.SelectedTextureIndex);
         switch (this.DifficultyMode)
         {
             case Difficulty.Casual:
@@ -581,7 +581,7 @@ public class Options : MonoBehaviour
     /// Selects the texure.
     /// </summary>
     /// <param name="value">Value.</param>
-    public void SelectTexure(int value)
+    public void SelectTexture(int value)
     {
         for (int i = 0; i < this.CellTexturesCheckmarks.Count; i++)
         {

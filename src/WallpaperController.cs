@@ -266,7 +266,7 @@ public class WallpaperController : MonoBehaviour
     /// <summary>
     /// Perviouses the background.
     /// </summary>
-    public void PreviosBack()
+    public void PreviousBack()
     {
         // This relies on SetBack disabling the previous button at index 0, so the index never goes
         // below zero.

@@ -105,7 +105,7 @@ public class MapTests : GameTest
     public void TheGameplayFollowsTheTextureAndTheDifficulty()
     {
         StartOnMap();
-        Options.SelectTexure(1);
+        Options.SelectTexture(1);
         SceneParts.Click(MapScene.WorldButtons[0]);
         SceneParts.Click(Map.Levels[0]);
         EngineHost.Frames(2);
@@ -113,7 +113,7 @@ public class MapTests : GameTest
         Assert.Equal("Cell texture 2", gameplay.Cells[0].sprite.name);
         Assert.False(gameplay.Numbers[0].activeSelf);
 
-        Options.SelectTexure(2);
+        Options.SelectTexture(2);
         Assert.All(gameplay.Cells, cell => Assert.Equal("Cell texture 3", cell.sprite.name));
         Options.CasualModeToggle.isOn = true;
         Assert.True(gameplay.Numbers.All(n => n.activeSelf));

@@ -88,7 +88,7 @@ public class StartTests : GameTest
     {
         StartWithPlayer("Anna", "Boris", "Clara");
         Assert.False(Players.PlayerCreateButton.CurrentButton.interactable);
-        Options.SelectTexure(2);
+        Options.SelectTexture(2);
         Players.SelectPlayer("Anna");
         Assert.Equal(0, Options.TextureSelect);
         Assert.Equal("Welcome, Anna!", TitleController.Instance.WelcomeText.text);
