@@ -353,7 +353,7 @@ public class Options : MonoBehaviour
     }
 
     /// <summary>
-    /// Awake is called when the Object being alive
+    /// Keeps this instance across scene loads.
     /// </summary>
     private void Awake()
     {
@@ -494,7 +494,7 @@ public class Options : MonoBehaviour
     }
 
     /// <summary>
-    /// Values the change.
+    /// Stores the music volume from its slider.
     /// </summary>
     /// <param name="value">Value.</param>
     public void MusicValueChange(float value)
@@ -507,7 +507,7 @@ public class Options : MonoBehaviour
     }
 
     /// <summary>
-    /// Values the change.
+    /// Stores the sound volume from its slider.
     /// </summary>
     /// <param name="value">Value.</param>
     public void SoundValueChange(float value)
@@ -518,7 +518,7 @@ public class Options : MonoBehaviour
     }
 
     /// <summary>
-    /// Values changes.
+    /// Applies the full screen toggle.
     /// </summary>
     /// <param name="value">If set to <c>true</c> value.</param>
     public void FullScreenValueChange(bool value)
@@ -536,7 +536,7 @@ public class Options : MonoBehaviour
     }
 
     /// <summary>
-    /// Casuals the mode value change.
+    /// Applies the casual mode toggle.
     /// </summary>
     /// <param name="value">If set to <c>true</c> value.</param>
     public void CasualModeValueChange(bool value)
@@ -558,7 +558,7 @@ public class Options : MonoBehaviour
     }
 
     /// <summary>
-    /// Advanceds the value change.
+    /// Applies the advanced mode toggle.
     /// </summary>
     /// <param name="value">If set to <c>true</c> value.</param>
     public void AdvancedModeValueChange(bool value)
@@ -578,7 +578,7 @@ public class Options : MonoBehaviour
     }
 
     /// <summary>
-    /// Selects the texure.
+    /// Selects the cell texture.
     /// </summary>
     /// <param name="value">Value.</param>
     public void SelectTexture(int value)
@@ -607,7 +607,7 @@ public class Options : MonoBehaviour
     }
 
     /// <summary>
-    /// Plaies the sound.
+    /// Plays the click sound.
     /// </summary>
     public void PlaySound()
     {

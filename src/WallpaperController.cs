@@ -229,7 +229,7 @@ public class WallpaperController : MonoBehaviour
     }
 
     /// <summary>
-    /// Awake this instance.
+    /// Shows the current background on wake.
     /// </summary>
     void Awake()
     {
@@ -253,7 +253,7 @@ public class WallpaperController : MonoBehaviour
     }
 
     /// <summary>
-    /// Nexts the background.
+    /// Shows the next background.
     /// </summary>
     public void NextBack()
     {
@@ -264,7 +264,7 @@ public class WallpaperController : MonoBehaviour
     }
 
     /// <summary>
-    /// Perviouses the background.
+    /// Shows the previous background.
     /// </summary>
     public void PreviousBack()
     {
